@@ -89,17 +89,15 @@ namespace Mrx.Plugin
 
         public static void ObjectTransform_Z(ulong id, double angle)
         {
-            var vertices = Objects[id].Vertices;
+            var o = Objects[id];
             double cos = Math.Cos(angle), sin = Math.Sin(angle);
-            for (int i = 0; i < vertices.Count; i++)
-                vertices[i] = new Point(vertices[i].X * cos - vertices[i].Y * sin, vertices[i].X * sin + vertices[i].Y * cos, vertices[i].Z);
+            o.Vertices = o.Vertices.ConvertAll(p => new Point(p.X * cos - p.Y * sin, p.X * sin + p.Y * cos, p.Z));
         }
 
         public static void ObjectMove(ulong id, Point from, Point to)
         {
-            var vertices = Objects[id].Vertices;
-            for (int i = 0; i < vertices.Count; i++)
-                vertices[i] = new Point(vertices[i].X + to.X - from.X, vertices[i].Y + to.Y - from.Y, vertices[i].Z + to.Z - from.Z);
+            var o = Objects[id];
+            o.Vertices = o.Vertices.ConvertAll(p => new Point(p.X + to.X - from.X, p.Y + to.Y - from.Y, p.Z + to.Z - from.Z));
         }
     }
 
