@@ -29,7 +29,7 @@ namespace Mrx.Plugin
 
     public class DrawingObject
     {
-        public List<Point> Vertices = new List<Point>();
+        public List<Point> Vertices;
         public Dictionary<string, string> XData = new Dictionary<string, string>();
         public byte R, G, B;
     }
