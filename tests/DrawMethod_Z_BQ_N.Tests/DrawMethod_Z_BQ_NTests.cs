@@ -61,5 +61,20 @@ namespace DrawMethod_Z_BQ_N.Tests
                 Assert.Equal(f.Z + 30, p.Z, 6);
             }
         }
+
+        [Fact]
+        public void BaseBottomSectionIsTheTopSectionSlidAlongTheSlope()
+        {
+            //unturned: vertices 0-7 are the base's top section, 8-15 its bottom section at y = BQL
+            var part = Draw(new Dictionary<string, string> { ["color"] = "Black" }, Parameters(Math.PI / 2 - A, 0, 0, 0));
+            double shift = part.Vertices[8].X - part.Vertices[0].X;
+            for (int i = 0; i < 8; i++)
+            {
+                Point top = part.Vertices[i], bottom = part.Vertices[8 + i];
+                Assert.Equal(top.X + shift, bottom.X, 6);
+                Assert.Equal(top.Y + 800, bottom.Y, 6);
+                Assert.Equal(top.Z, bottom.Z, 6);
+            }
+        }
     }
 }

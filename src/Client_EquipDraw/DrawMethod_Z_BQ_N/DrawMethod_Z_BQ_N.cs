@@ -96,10 +96,10 @@ namespace DrawMethod_Z_BQ_N
                     Point[] pts2 = new Point[8];
                     pts2[0] = new Point(-trh1dw, BQL, (BQH1 + BQH5) / Math.Cos(pX) - (trh1dw - trh2w + H3) * Math.Tan(pX));
                     pts2[1] = new Point(-trh1dw, BQL, -(trh1dw - trh2w + H3) * Math.Tan(pX));
-                    pts2[2] = new Point(r2 - trh1dw, BQL, -(trh2w - H3 - trh1dw + r2) * Math.Tan(pX));
+                    pts2[2] = new Point(r2 - trh1dw, BQL, (trh2w - H3 - trh1dw + r2) * Math.Tan(pX));
                     pts2[3] = new Point(r2 - trh1dw, BQL, (BQH1 - TXCH) / Math.Cos(pX) + (trh2w - H3 - trh1dw + r2) * Math.Tan(pX));
-                    pts2[4] = new Point(r2 - trh1dw + H3 - cw, BQL, (BQH1 - TXCH) / Math.Cos(pX) + (trh2w - H3 - trh1dw + r2) * Math.Tan(pX));//铁心臂
-                    pts2[5] = new Point(r2 - trh1dw + H3 - cw, BQL, BQH1 / Math.Cos(pX) + (trh2w - H3 - trh1dw + r2) * Math.Tan(pX));
+                    pts2[4] = new Point(r2 - trh1dw + H3 - cw, BQL, (BQH1 - TXCH) / Math.Cos(pX) + (trh2w - trh1dw + r2 - cw) * Math.Tan(pX));//铁心臂
+                    pts2[5] = new Point(r2 - trh1dw + H3 - cw, BQL, BQH1 / Math.Cos(pX) + (trh2w - trh1dw + r2 - cw) * Math.Tan(pX));
                     pts2[6] = new Point(r3 - trh1dw, BQL, BQH1 / Math.Cos(pX) - (trh1dw - trh2w + H3 - r3) * Math.Tan(pX));
                     pts2[7] = new Point(r3 - trh1dw, BQL, (BQH1 + BQH5) / Math.Cos(pX) - (trh1dw - trh2w + H3 - r3) * Math.Tan(pX));
 
