@@ -156,9 +156,9 @@ namespace DrawMethod_Z_BQ_N
                         Tools.AddXData(uIDA, item.Key, item.Value.ToString());
                     }
 
-                    var s1 = new WebColorConverter();
-                    var s2 = (System.Drawing.Color)s1.ConvertFromString(s["color"]);
-                    Tools.SetObjectColor(uIDA, s2.R, s2.G, s2.B);
+                    var colorConverter = new WebColorConverter();
+                    var color = (System.Drawing.Color)colorConverter.ConvertFromString(s["color"]);
+                    Tools.SetObjectColor(uIDA, color.R, color.G, color.B);
                 }
             );
         }
