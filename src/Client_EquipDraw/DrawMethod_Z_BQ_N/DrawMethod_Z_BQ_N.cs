@@ -54,9 +54,8 @@ namespace DrawMethod_Z_BQ_N
                     double dw = Math.PI / 2 - a;
                     double trh1dw = trh1 - Math.Tan(dw) * BQL;
 
-                    double dwd = Math.PI / 2 - a;
-                    double qwdd = qw1 - Math.Tan(dwd) * BQL;
-                    double qwdd1 = qw1 - Math.Tan(dwd) * (BQL + NTL);
+                    double qwdd = qw1 - Math.Tan(dw) * BQL;
+                    double qwdd1 = qw1 - Math.Tan(dw) * (BQL + NTL);
 
                     double qh = BQH3 + BQH4;
                     double cw = TXCW / Math.Sin(a) + H3;
